@@ -1,0 +1,22 @@
+using Android.Runtime;
+
+namespace WebScanner
+{
+	
+	
+	public partial class Resource
+	{
+public partial class Color
+		{
+			
+			static Color()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Color()
+			{
+			}
+		}
+	}
+}
