@@ -37,5 +37,40 @@ namespace WebScanner
 			{
 			}
 		}
+		
+		public partial class Id
+		{
+			
+			// aapt resource value: 0x7f080000
+			public const int refresher = 2131230720;
+			
+			// aapt resource value: 0x7f080001
+			public const int webView = 2131230721;
+			
+			static Id()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Id()
+			{
+			}
+		}
+		
+		public partial class Layout
+		{
+			
+			// aapt resource value: 0x7f0b0000
+			public const int activity_main = 2131427328;
+			
+			static Layout()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Layout()
+			{
+			}
+		}
 	}
 }
