@@ -26,6 +26,7 @@ namespace Android.App
         static readonly HashSet<string> granted = new HashSet<string>();
         Dictionary<int, View> views;
         string[] prompt;
+        int promptCode;
 
         public Window Window { get; } = new Window();
 
@@ -48,6 +49,7 @@ namespace Android.App
         {
             Console.WriteLine("prompt: " + string.Join(", ", permissions));
             prompt = permissions;
+            promptCode = requestCode;
         }
 
         // The user's answer to the open prompt.
@@ -55,7 +57,7 @@ namespace Android.App
         {
             if (grant)
                 granted.UnionWith(prompt);
-            OnRequestPermissionsResult(0, prompt, prompt.Select(p => grant ? Permission.Granted : Permission.Denied).ToArray());
+            OnRequestPermissionsResult(promptCode, prompt, prompt.Select(p => grant ? Permission.Granted : Permission.Denied).ToArray());
         }
 
         // Lays out Resources/layout/NAME.xml, NAME being the Resource.Layout field with that value.
