@@ -15,11 +15,17 @@ public class ActivityTests
 
     public ActivityTests() => Console.SetOut(output);
 
+    static MainActivity Start()
+    {
+        var activity = new MainActivity();
+        activity.PerformCreate(null);
+        return activity;
+    }
+
     static MainActivity Launch()
     {
         Activity.FreshInstall();
-        var activity = new MainActivity();
-        activity.PerformCreate(null);
+        var activity = Start();
         activity.AnswerPrompt(true);
         return activity;
     }
@@ -30,8 +36,7 @@ public class ActivityTests
     public void LaunchLaysOutAndLoadsOnlyAfterTheAnswer()
     {
         Activity.FreshInstall();
-        var activity = new MainActivity();
-        activity.PerformCreate(null);
+        var activity = Start();
         Assert.Null(WebViewOf(activity));
         Assert.Contains("prompt: android.permission.READ_EXTERNAL_STORAGE", output.ToString());
 
@@ -46,8 +51,7 @@ public class ActivityTests
     {
         Launch();
         output.GetStringBuilder().Clear();
-        var activity = new MainActivity();
-        activity.PerformCreate(null);
+        var activity = Start();
         Assert.DoesNotContain("prompt", output.ToString());
         Assert.Equal(ServiceUrl, WebViewOf(activity).Url);
     }
