@@ -6,7 +6,6 @@ using AndroidX.AppCompat.App;
 using AndroidX.SwipeRefreshLayout.Widget;
 using System;
 using System.Threading.Tasks;
-using Android.Content;
 using WebScanner.Utils;
 using Android.Webkit;
 using Android.Views;
@@ -84,7 +83,7 @@ namespace WebScanner
             {
                 // Back is always consumed, so the activity is never closed by it; the loaded page
                 // must define simulateEscape.
-                _webView.EvaluateJavascript($"simulateEscape()", null);
+                _webView.EvaluateJavascript("simulateEscape()", null);
                 return true;
             }
             return base.OnKeyDown(keyCode, e);
@@ -143,10 +142,10 @@ namespace WebScanner
             var alertDialog = new Android.App.AlertDialog.Builder(this);
             alertDialog.SetTitle(title);
             alertDialog.SetMessage(message);
-            alertDialog.SetPositiveButton("Ok", (EventHandler<DialogClickEventArgs>)((senderAlert, args) =>
+            alertDialog.SetPositiveButton("Ok", (senderAlert, args) =>
             {
                 alertDialog.Dispose();
-            }));
+            });
             Dialog dialog = alertDialog.Create();
             if (dialog != null)
             {
